@@ -13,9 +13,9 @@ namespace CleanupAudioLegacyFilters
         {
             try
             {
-                // Despite the variable name, this is HKEY_CURRENT_USER, so only the running user's
+                // This is HKEY_CURRENT_USER, so only the running user's
                 // cache is touched.
-                RegistryKey localMachine = Registry.CurrentUser;
+                RegistryKey currentUser = Registry.CurrentUser;
                 string path = @"Software\Microsoft\ActiveMovie\devenum\{33D9A762-90C8-11D0-BD43-00A0C911CE86}";
 
                 Console.WriteLine("Attempting to remove: " + path);
@@ -23,7 +23,7 @@ namespace CleanupAudioLegacyFilters
                 // 64-bit attempt run.
                 try
                 {
-                    localMachine.DeleteSubKeyTree(path);
+                    currentUser.DeleteSubKeyTree(path);
                     Console.WriteLine("Successfully removed key: {0}", path);
                 }
                 catch (Exception e)
@@ -36,7 +36,7 @@ namespace CleanupAudioLegacyFilters
                 Console.WriteLine("Attempting to remove: " + path);
                 try
                 {
-                    localMachine.DeleteSubKeyTree(path);
+                    currentUser.DeleteSubKeyTree(path);
                     Console.WriteLine("Successfully removed key: {0}", path);
                 }
                 catch (Exception e)
@@ -44,7 +44,7 @@ namespace CleanupAudioLegacyFilters
                     Console.WriteLine("Failed to remove registry keys with Path={1} exception: {0}", e.Message, path);
                 }
 
-                localMachine.Close();
+                currentUser.Close();
 
                 // Printed even when either delete failed above.
                 Console.WriteLine("Successfully removed the audio legacy filter's registry keys. ");
